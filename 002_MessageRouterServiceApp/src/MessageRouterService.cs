@@ -1,0 +1,120 @@
+using System;
+using System.Linq;
+using System.ServiceModel;
+using System.ServiceModel.Description;
+using System.ServiceModel.Channels;
+
+
+namespace MessageRouterServiceApp
+{
+    interface IUIHandler
+    {
+        void NotifyRoutingMessage();
+        void NotifyDroppingMessage();
+    }
+
+
+    /// <summary>
+    /// Action and ReplyAction "*" let this single operation receive and answer every message,
+    /// whatever its action.
+    /// </summary>
+    [ServiceContract(Namespace = "http://samples.example/wcf/example/reliablemessaging/testbed/route")]
+    interface IMessageRouter
+    {
+        [OperationContract(Action = "*", ReplyAction = "*")]
+        Message ProcessMessage(Message message);
+    }
+
+
+    /// <summary>
+    /// AddressFilterMode.Any accepts messages whose To header names the forwarded service rather
+    /// than this endpoint.
+    /// </summary>
+    [ServiceBehavior(IncludeExceptionDetailInFaults  = true, AddressFilterMode = AddressFilterMode.Any)]
+    class MessageRouterService : IMessageRouter, IDisposable
+    {
+        static IUIHandler _UIHandler;
+
+        IMessageRouter _ServiceProxy;
+
+        static Random _Random;
+
+        static MessageRouterService()
+        {
+            _Random = new Random();
+        }
+
+        public
+        MessageRouterService()
+        {
+            ServiceEndpoint endpoint = new ServiceEndpoint(ContractDescription.GetContract(typeof(IMessageRouter)));
+            // Endpoint address and binding come from the "HttpOriginalService" entry in the
+            // application configuration.
+            ChannelFactory<IMessageRouter>factoryProxy = new ChannelFactory<IMessageRouter>("HttpOriginalService");
+            _ServiceProxy = factoryProxy.CreateChannel();
+        }
+
+        public
+        static IUIHandler UIHandler
+        {
+            get
+            {
+                return _UIHandler;
+            }
+            set
+            {
+                _UIHandler = value;
+            }
+        }
+
+        public void Dispose()
+        {
+            if (_ServiceProxy != null)
+            {
+                ((IDisposable)_ServiceProxy).Dispose();
+            }
+        }
+
+        /// <summary>
+        /// Strips the WS-ReliableMessaging Sequence and SequenceAcknowledgement headers. The loop
+        /// runs backwards so that RemoveAt does not shift headers that have not yet been checked.
+        /// </summary>
+        void
+        RemoveSequenceHeader(Message message)
+        {
+            for (int i = message.Headers.Count - 1; i >= 0; i--)
+            {
+                MessageHeaderInfo headerInfo = message.Headers[i];
+                if (headerInfo.Namespace == "http://schemas.xmlsoap.org/ws/2005/02/rm")
+                {
+                    if ((headerInfo.Name == "Sequence") || (headerInfo.Name == "SequenceAcknowledgement"))
+                    {
+                        message.Headers.RemoveAt(i);
+                    }
+                }
+            }
+        }
+
+        public Message ProcessMessage(Message message)
+        {
+            int value = _Random.Next();
+            // Drops a message when value % 37 is 9, about one in 37.
+            if (value % 37 != 9)
+            {
+                RemoveSequenceHeader(message);
+                Message response = _ServiceProxy.ProcessMessage(message);
+                // Counted only after the forwarded call returns; an exception from the proxy
+                // leaves both counts unchanged.
+                UIHandler.NotifyRoutingMessage();
+                RemoveSequenceHeader(response);
+                return response;
+            }
+            else
+            {
+                UIHandler.NotifyDroppingMessage();
+                // The caller receives a fault instead of the forwarded reply.
+                throw new FaultException<InvalidOperationException>(new InvalidOperationException("Dropped Message"));
+            }
+        }
+    }
+}
