@@ -106,7 +106,7 @@ namespace ImageServiceApp
             this.lblName.Name = "lblName";
             this.lblName.Size = new System.Drawing.Size(74, 12);
             this.lblName.TabIndex = 4;
-            this.lblName.Text = "Image Width";
+            this.lblName.Text = "Image Name";
             // 
             // lblImageName
             // 

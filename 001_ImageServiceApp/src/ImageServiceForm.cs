@@ -95,7 +95,7 @@ namespace ImageServiceApp
                 picImage.Image.Dispose();
             }
 
-            picImage.Image = new Bitmap(info.Width, info.Height, info.PixelFormat);
+            picImage.Image = new Bitmap(info.Width, info.Height, (System.Drawing.Imaging.PixelFormat)info.PixelFormat);
 
             using (Graphics g = Graphics.FromImage(picImage.Image))
             {
