@@ -45,8 +45,8 @@ namespace MessageRouterServiceApp
         void Close()
         {
             _Listener.Stop();
-            // Stop comes first so no new request is accepted; the thread is aborted only if it is
-            // still running.
+            // Stop comes first so no new request is accepted; it ends a wait in GetContext, and the
+            // worker thread then returns by itself. A thread still running is aborted.
             if (_WorkerThread.ThreadState == System.Threading.ThreadState.Running)
             {
                 _WorkerThread.Abort();
@@ -90,8 +90,16 @@ namespace MessageRouterServiceApp
 
             while (true)
             {
-                // Blocks until the next request arrives.
-                HttpListenerContext cntx = _Listener.GetContext();
+                // Blocks until the next request arrives, or until Close stops the listener.
+                HttpListenerContext cntx;
+                try
+                {
+                    cntx = _Listener.GetContext();
+                }
+                catch (HttpListenerException)
+                {
+                    return;
+                }
 
                 int n = random.Next();
 
@@ -141,6 +149,8 @@ namespace MessageRouterServiceApp
                 dest = cntx.Response.OutputStream;
                 src  = response.GetResponseStream();
                 CopyStream(src, dest);
+                // Gives the connection back, or forwarding stops at the connection limit.
+                response.Close();
                 cntx.Response.Close();
 
             }
