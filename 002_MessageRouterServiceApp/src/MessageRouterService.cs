@@ -36,6 +36,7 @@ namespace MessageRouterServiceApp
         static IUIHandler _UIHandler;
 
         IMessageRouter _ServiceProxy;
+        Uri _ServiceAddress;
 
         static Random _Random;
 
@@ -52,6 +53,7 @@ namespace MessageRouterServiceApp
             // application configuration.
             ChannelFactory<IMessageRouter>factoryProxy = new ChannelFactory<IMessageRouter>("HttpOriginalService");
             _ServiceProxy = factoryProxy.CreateChannel();
+            _ServiceAddress = factoryProxy.Endpoint.Address.Uri;
         }
 
         public
@@ -102,12 +104,17 @@ namespace MessageRouterServiceApp
             if (value % 37 != 9)
             {
                 RemoveSequenceHeader(message);
+                // Mono's HTTP channel sends to the message's To header and copies the received HTTP
+                // request headers onto the outgoing request.
+                message.Headers.To = _ServiceAddress;
+                message.Properties.Remove(HttpRequestMessageProperty.Name);
                 Message response = _ServiceProxy.ProcessMessage(message);
                 // Counted only after the forwarded call returns; an exception from the proxy
                 // leaves both counts unchanged.
                 UIHandler.NotifyRoutingMessage();
                 RemoveSequenceHeader(response);
-                return response;
+                // Buffered, since Mono reads the reply again after writing it.
+                return response.CreateBufferedCopy(int.MaxValue).CreateMessage();
             }
             else
             {

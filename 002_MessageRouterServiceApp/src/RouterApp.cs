@@ -36,6 +36,7 @@ namespace MessageRouterServiceApp
         private string _ListenUri = "http://router-host.example:8080/messagerouter/";
         private string _ForwardUri = "http://router-host.example/wcf/example/reliablemessaging/testbed/http";
         private HttpMessageRouter _Router;
+        private ServiceHost _Host;
 
         public
         RouterUIForm()
@@ -48,6 +49,7 @@ namespace MessageRouterServiceApp
             // Static so that service instances created by WCF, which never receive the form
             // directly, can report back to it.
             MessageRouterService.UIHandler = this;
+            _Host = new ServiceHost(typeof(MessageRouterService));
             _RoutedMessageCount = 0;
             _DroppedMessageCount = 0;
         }
@@ -100,12 +102,17 @@ namespace MessageRouterServiceApp
         private void RouterUIForm_Load(object sender, EventArgs e)
         {
             _Router.Open();
+            _Host.Open();
             SetStatusText("Listening: " + _ListenUri);
         }
 
         private void RouterUIForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             _Router.Close();
+            if (_Host.State != CommunicationState.Closed)
+            {
+                _Host.Close();
+            }
         }
 
         /// <summary>

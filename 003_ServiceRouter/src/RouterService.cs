@@ -8,6 +8,7 @@ namespace ServiceRouter
     class RouterService : IMessageRoute, IDisposable
     {
         IMessageRoute _ServiceProxy;
+        Uri _ServiceAddress;
 
         /// <summary>
         /// A fresh channel to the endpoint configured as "HttpOriginalService" is built for each
@@ -18,6 +19,7 @@ namespace ServiceRouter
             ServiceEndpoint _ServiceEP = new ServiceEndpoint(ContractDescription.GetContract(typeof(IMessageRoute)));
             ChannelFactory<IMessageRoute> _ClientChannelFactory = new ChannelFactory<IMessageRoute>(@"HttpOriginalService");
             _ServiceProxy = _ClientChannelFactory.CreateChannel();
+            _ServiceAddress = _ClientChannelFactory.Endpoint.Address.Uri;
         }
 
         public void Dispose()
@@ -29,13 +31,18 @@ namespace ServiceRouter
         }
 
         /// <summary>
-        /// Forwards the incoming message unchanged and returns the endpoint's reply as this call's
-        /// reply.
+        /// Forwards the incoming message, addressed to the endpoint, and returns the endpoint's reply
+        /// as this call's reply.
         /// </summary>
         public System.ServiceModel.Channels.Message ProcessMessage(System.ServiceModel.Channels.Message message)
         {
+            // Mono's HTTP channel sends to the message's To header and copies the received HTTP
+            // request headers onto the outgoing request.
+            message.Headers.To = _ServiceAddress;
+            message.Properties.Remove(System.ServiceModel.Channels.HttpRequestMessageProperty.Name);
             System.ServiceModel.Channels.Message result = _ServiceProxy.ProcessMessage(message);
-            return result;
+            // Buffered, since Mono reads the reply again after writing it.
+            return result.CreateBufferedCopy(int.MaxValue).CreateMessage();
         }
     }
 }
