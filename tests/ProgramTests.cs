@@ -16,42 +16,43 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The three programs' windows, each on a UI thread of its own as it would be in its own process.
+    /// The three programs' windows, shown on one UI thread.
     /// </summary>
     public class Programs : IDisposable
     {
-        public readonly Form ImageService, MessageRouter, ServiceRouter;
+        public Form ImageService, MessageRouter, ServiceRouter;
 
         public Programs()
         {
-            ImageService = Start(() => new ImageServiceApp.ImageServiceForm());
-            MessageRouter = Start(() => new MessageRouterServiceApp.RouterUIForm());
-            ServiceRouter = Start(() => new ServiceRouter.RouterUIForm());
-        }
-
-        static Form Start(Func<Form> create)
-        {
-            Form form = null;
             var shown = new ManualResetEventSlim();
             var thread = new Thread(() =>
             {
-                form = create();
-                form.Shown += (s, e) => shown.Set();
-                Application.Run(form);
+                ImageService = new ImageServiceApp.ImageServiceForm();
+                MessageRouter = new MessageRouterServiceApp.RouterUIForm();
+                ServiceRouter = new ServiceRouter.RouterUIForm();
+                foreach (Form form in new[] { ImageService, MessageRouter, ServiceRouter })
+                {
+                    form.Show();
+                }
+                shown.Set();
+                Application.Run();
             });
             thread.SetApartmentState(ApartmentState.STA);
             thread.IsBackground = true;
             thread.Start();
             Assert.True(shown.Wait(30000));
-            return form;
         }
 
         public void Dispose()
         {
-            foreach (Form form in new[] { ImageService, MessageRouter, ServiceRouter })
+            ImageService.Invoke((Action)(() =>
             {
-                form.Invoke((Action)form.Close);
-            }
+                foreach (Form form in new[] { ImageService, MessageRouter, ServiceRouter })
+                {
+                    form.Close();
+                }
+                Application.ExitThread();
+            }));
         }
     }
 

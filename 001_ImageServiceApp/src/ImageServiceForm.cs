@@ -81,8 +81,17 @@ namespace ImageServiceApp
 
         #region IImageProcess Members
 
+        /// <summary>
+        /// Mono's service host calls these on its own threads, not through the form's
+        /// synchronization context; each call is handed to the UI thread, which alone may draw.
+        /// </summary>
         public void SetImageInfo(ImageInfo info)
         {
+            if (InvokeRequired)
+            {
+                Invoke(new Action<ImageInfo>(SetImageInfo), info);
+                return;
+            }
             _ImageInfo = info;
             _ReceivedCount = 0;
 
@@ -110,6 +119,11 @@ namespace ImageServiceApp
 
         public void SetImageBlock(ImageBlock block)
         {
+            if (InvokeRequired)
+            {
+                Invoke(new Action<ImageBlock>(SetImageBlock), block);
+                return;
+            }
             using (MemoryStream ms = new MemoryStream(block.Data))
             {
                 using (Image img = Image.FromStream(ms))
@@ -139,6 +153,11 @@ namespace ImageServiceApp
 
         public void NotifyEnd()
         {
+            if (InvokeRequired)
+            {
+                Invoke(new Action(NotifyEnd));
+                return;
+            }
             SetStatusText("Got the image successfully...");
         }
 
