@@ -89,6 +89,26 @@ namespace Tests
             OnUI(form, () => { ((Button)form.Controls[button]).PerformClick(); return 0; });
         }
 
+        /// <summary>Puts the form's service host in the Faulted state, as a failed channel does.</summary>
+        static void FaultHost(Form form)
+        {
+            object host = form.GetType().GetField("_Host", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            typeof(CommunicationObject).GetMethod("Fault", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(host, null);
+        }
+
+        /// <summary>Faults the window's service host, closes the window and shows a new one in its place.</summary>
+        static Form CloseFaultedAndReopen(Form form, Func<Form> create)
+        {
+            FaultHost(form);
+            return OnUI(form, () =>
+            {
+                form.Close();
+                Form reopened = create();
+                reopened.Show();
+                return reopened;
+            });
+        }
+
         static IImageService Client(string address)
         {
             var binding = new CustomBinding(new TextMessageEncodingBindingElement(), new HttpTransportBindingElement());
@@ -203,11 +223,19 @@ namespace Tests
             Assert.Equal("Service is Opened ......", Shown(form, "tssServiceState"));
             Client(ImageServiceAddress).EndUploadImage();
             Assert.Equal("Got the image successfully...", Shown(form, "tssServiceState"));
+
+            FaultHost(form);
+            Click(form, "btnRestartService");
+            Assert.Equal("Service is Opened ......", Shown(form, "tssServiceState"));
         }
 
         [Fact]
-        public void ServiceRouterOpensItsHostAtStart()
+        public void ServiceRouterOpensItsHostAtStartAndClosesItFaulted()
         {
+            Assert.Equal("Service is Opened ......", Shown(_Programs.ServiceRouter, "tssServiceState"));
+
+            // The window closes with its host faulted, and a new one opens the host again.
+            _Programs.ServiceRouter = CloseFaultedAndReopen(_Programs.ServiceRouter, () => new ServiceRouter.RouterUIForm());
             Assert.Equal("Service is Opened ......", Shown(_Programs.ServiceRouter, "tssServiceState"));
         }
 
@@ -221,6 +249,8 @@ namespace Tests
         [Fact]
         public void MessageRouterServiceForwardsAndCountsRouted()
         {
+            // The window closes with its host faulted, and a new one routes again.
+            _Programs.MessageRouter = CloseFaultedAndReopen(_Programs.MessageRouter, () => new MessageRouterServiceApp.RouterUIForm());
             Click(_Programs.MessageRouter, "btnClearStatistics");
             NextMessageDropped(false);
             Client("http://router-host.example:8081/messagerouter/").BeginUploadImage(new ImageInfo("via-message-router", 8, 8, (int)PixelFormat.Format32bppArgb, 1));

@@ -63,7 +63,15 @@ namespace ImageServiceApp
         {
             if (_Host != null && _Host.State != CommunicationState.Closed)
             {
-                _Host.Close();
+                // A faulted host can't be closed, only aborted.
+                if (_Host.State == CommunicationState.Faulted)
+                {
+                    _Host.Abort();
+                }
+                else
+                {
+                    _Host.Close();
+                }
                 _Host = null;
             }
         }
@@ -75,6 +83,12 @@ namespace ImageServiceApp
 
         void HostStateChanged(object sender, EventArgs e)
         {
+            // Faulted is raised on the thread that faulted the host.
+            if (InvokeRequired)
+            {
+                Invoke(new EventHandler(HostStateChanged), sender, e);
+                return;
+            }
             string text = string.Format("Service is {0} ......", _Host.State.ToString());
             SetStatusText(text);
         }

@@ -36,6 +36,7 @@ namespace MessageRouterServiceApp
         static IUIHandler _UIHandler;
 
         IMessageRouter _ServiceProxy;
+        ChannelFactory<IMessageRouter> _FactoryProxy;
         Uri _ServiceAddress;
 
         static Random _Random;
@@ -52,6 +53,7 @@ namespace MessageRouterServiceApp
             // Endpoint address and binding come from the "HttpOriginalService" entry in the
             // application configuration.
             ChannelFactory<IMessageRouter>factoryProxy = new ChannelFactory<IMessageRouter>("HttpOriginalService");
+            _FactoryProxy = factoryProxy;
             _ServiceProxy = factoryProxy.CreateChannel();
             _ServiceAddress = factoryProxy.Endpoint.Address.Uri;
         }
@@ -74,6 +76,7 @@ namespace MessageRouterServiceApp
             if (_ServiceProxy != null)
             {
                 ((IDisposable)_ServiceProxy).Dispose();
+                _FactoryProxy.Close();
             }
         }
 
@@ -99,7 +102,12 @@ namespace MessageRouterServiceApp
 
         public Message ProcessMessage(Message message)
         {
-            int value = _Random.Next();
+            // Random is not thread-safe, and WCF calls this on several threads at once.
+            int value;
+            lock (_Random)
+            {
+                value = _Random.Next();
+            }
             // Drops a message when value % 37 is 9, about one in 37.
             if (value % 37 != 9)
             {

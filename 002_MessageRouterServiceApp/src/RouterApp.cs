@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.ServiceModel;
+using System.Threading;
 
 
 namespace MessageRouterServiceApp
@@ -56,7 +57,7 @@ namespace MessageRouterServiceApp
 
         public void NotifyRoutingMessage()
         {
-            _RoutedMessageCount++;
+            Interlocked.Increment(ref _RoutedMessageCount);
 
             // The router calls this from its worker thread; Invoke runs the update on the UI
             // thread, which alone may touch the text boxes.
@@ -72,7 +73,7 @@ namespace MessageRouterServiceApp
 
         public void NotifyDroppingMessage()
         {
-            _DroppedMessageCount++;
+            Interlocked.Increment(ref _DroppedMessageCount);
 
             if (this.InvokeRequired)
             {
@@ -109,7 +110,12 @@ namespace MessageRouterServiceApp
         private void RouterUIForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             _Router.Close();
-            if (_Host.State != CommunicationState.Closed)
+            // A faulted host can't be closed, only aborted.
+            if (_Host.State == CommunicationState.Faulted)
+            {
+                _Host.Abort();
+            }
+            else if (_Host.State != CommunicationState.Closed)
             {
                 _Host.Close();
             }

@@ -8,6 +8,7 @@ namespace ServiceRouter
     class RouterService : IMessageRoute, IDisposable
     {
         IMessageRoute _ServiceProxy;
+        ChannelFactory<IMessageRoute> _ClientChannelFactory;
         Uri _ServiceAddress;
 
         /// <summary>
@@ -17,7 +18,7 @@ namespace ServiceRouter
         public RouterService()
         {
             ServiceEndpoint _ServiceEP = new ServiceEndpoint(ContractDescription.GetContract(typeof(IMessageRoute)));
-            ChannelFactory<IMessageRoute> _ClientChannelFactory = new ChannelFactory<IMessageRoute>(@"HttpOriginalService");
+            _ClientChannelFactory = new ChannelFactory<IMessageRoute>(@"HttpOriginalService");
             _ServiceProxy = _ClientChannelFactory.CreateChannel();
             _ServiceAddress = _ClientChannelFactory.Endpoint.Address.Uri;
         }
@@ -27,6 +28,7 @@ namespace ServiceRouter
             if (_ServiceProxy != null)
             {
                 (_ServiceProxy as IDisposable).Dispose();
+                _ClientChannelFactory.Close();
             }
         }
 

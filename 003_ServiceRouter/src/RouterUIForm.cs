@@ -41,6 +41,12 @@ namespace ServiceRouter
         /// </summary>
         void HostStateChanged(object sender, EventArgs e)
         {
+            // Faulted is raised on the thread that faulted the host.
+            if (InvokeRequired)
+            {
+                Invoke(new EventHandler(HostStateChanged), sender, e);
+                return;
+            }
             string text = string.Format(@"Service is {0} ......", _Host.State.ToString());
             SetStatusText(text);
         }
@@ -60,7 +66,15 @@ namespace ServiceRouter
         {
             if (_Host != null && _Host.State != CommunicationState.Closed)
             {
-                _Host.Close();
+                // A faulted host can't be closed, only aborted.
+                if (_Host.State == CommunicationState.Faulted)
+                {
+                    _Host.Abort();
+                }
+                else
+                {
+                    _Host.Close();
+                }
             }
         }
 
