@@ -13,7 +13,7 @@ namespace ImageServiceLib
         private string _Name;
         private int _Width;
         private int _Height;
-        private int _PixcelFormat;
+        private int _PixelFormat;
         private int _BlockCount;
 
         public ImageInfo(string name, int width, int height, int format, int count)
@@ -21,7 +21,7 @@ namespace ImageServiceLib
             _Name = name;
             _Width = width;
             _Height = height;
-            _PixcelFormat = format;
+            _PixelFormat = format;
             _BlockCount = count;
         }
 
@@ -50,8 +50,8 @@ namespace ImageServiceLib
         [DataMember(IsRequired = true)]
         public int PixelFormat
         {
-            get { return _PixcelFormat; }
-            set { _PixcelFormat = value; }
+            get { return _PixelFormat; }
+            set { _PixelFormat = value; }
         }
         [DataMember(IsRequired = true)]
         public int BlockCount
