@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.ServiceModel;
-using System.ServiceModel.Description;
 using System.ServiceModel.Channels;
 
 
@@ -49,13 +48,11 @@ namespace MessageRouterServiceApp
         public
         MessageRouterService()
         {
-            ServiceEndpoint endpoint = new ServiceEndpoint(ContractDescription.GetContract(typeof(IMessageRouter)));
             // Endpoint address and binding come from the "HttpOriginalService" entry in the
             // application configuration.
-            ChannelFactory<IMessageRouter>factoryProxy = new ChannelFactory<IMessageRouter>("HttpOriginalService");
-            _FactoryProxy = factoryProxy;
-            _ServiceProxy = factoryProxy.CreateChannel();
-            _ServiceAddress = factoryProxy.Endpoint.Address.Uri;
+            _FactoryProxy = new ChannelFactory<IMessageRouter>("HttpOriginalService");
+            _ServiceProxy = _FactoryProxy.CreateChannel();
+            _ServiceAddress = _FactoryProxy.Endpoint.Address.Uri;
         }
 
         public

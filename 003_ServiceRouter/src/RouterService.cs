@@ -1,6 +1,5 @@
 using System;
 using System.ServiceModel;
-using System.ServiceModel.Description;
 
 namespace ServiceRouter
 {
@@ -17,7 +16,6 @@ namespace ServiceRouter
         /// </summary>
         public RouterService()
         {
-            ServiceEndpoint _ServiceEP = new ServiceEndpoint(ContractDescription.GetContract(typeof(IMessageRoute)));
             _ClientChannelFactory = new ChannelFactory<IMessageRoute>(@"HttpOriginalService");
             _ServiceProxy = _ClientChannelFactory.CreateChannel();
             _ServiceAddress = _ClientChannelFactory.Endpoint.Address.Uri;
