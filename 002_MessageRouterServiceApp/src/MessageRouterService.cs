@@ -35,7 +35,7 @@ namespace MessageRouterServiceApp
         static IUIHandler _UIHandler;
 
         IMessageRouter _ServiceProxy;
-        ChannelFactory<IMessageRouter> _FactoryProxy;
+        ChannelFactory<IMessageRouter> _ClientChannelFactory;
         Uri _ServiceAddress;
 
         static Random _Random;
@@ -50,9 +50,9 @@ namespace MessageRouterServiceApp
         {
             // Endpoint address and binding come from the "HttpOriginalService" entry in the
             // application configuration.
-            _FactoryProxy = new ChannelFactory<IMessageRouter>("HttpOriginalService");
-            _ServiceProxy = _FactoryProxy.CreateChannel();
-            _ServiceAddress = _FactoryProxy.Endpoint.Address.Uri;
+            _ClientChannelFactory = new ChannelFactory<IMessageRouter>("HttpOriginalService");
+            _ServiceProxy = _ClientChannelFactory.CreateChannel();
+            _ServiceAddress = _ClientChannelFactory.Endpoint.Address.Uri;
         }
 
         public
@@ -73,7 +73,7 @@ namespace MessageRouterServiceApp
             if (_ServiceProxy != null)
             {
                 ((IDisposable)_ServiceProxy).Dispose();
-                _FactoryProxy.Close();
+                _ClientChannelFactory.Close();
             }
         }
 
