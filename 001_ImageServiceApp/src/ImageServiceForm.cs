@@ -153,7 +153,7 @@ namespace ImageServiceApp
 
             if (_ImageInfo != null && _ImageInfo.BlockCount > 0)
             {
-                long percent = (long)_ReceivedCount * 1000 / _ImageInfo.BlockCount;
+                long percent = (long)_ReceivedCount * tssProgress.ProgressBar.Maximum / _ImageInfo.BlockCount;
                 percent = Math.Max(tssProgress.ProgressBar.Minimum, Math.Min(percent, tssProgress.ProgressBar.Maximum));
                 tssProgress.ProgressBar.Value = (int)percent;
             }
